@@ -1,0 +1,136 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Civilian version of the waypoint runner, with more animation flags and its own force and torque
+/// values.
+/// </summary>
+public class NavigateCivilians : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		chkAttack=false;
+		CopyTranformsPoints (wayPoint);
+		currentWaypoint = 0;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (GetComponentInChildren<Animator> ()) {
+			
+			
+			// A missing player gives distance 0, which counts as near and starts the run.
+			if (SingeltonBase<GameManager>.Instance.GetCurrentGameState () == GameManager.GameState.GAMEPLAY && calculateDistance () < 20f && !chkAttack) {
+				if (!GetComponent<Animator> ().GetBool ("IsRun")) {
+					GetComponent<Animator> ().SetBool ("IsRun", true);
+					GetComponent<Animator> ().SetBool ("IsIdle", false);
+					GetComponent<Animator> ().SetBool ("IsWalk", false);
+					GetComponent<Animator> ().SetBool ("IsShout", false);
+					GetComponent<Animator> ().SetBool ("IsTired", false);
+					GetComponent<Animator> ().SetBool ("IsDeath", false);
+				}
+				
+				MoveJetSki ();
+			} else if (!chkAttack && SingeltonBase<GameManager>.Instance.GetCurrentGameState () == GameManager.GameState.GAMEPLAY) {
+				GetComponent<Animator> ().SetBool ("IsIdle", true);
+				GetComponent<Animator> ().SetBool ("IsRun", false);
+				GetComponent<Animator> ().SetBool ("IsWalk", false);
+				GetComponent<Animator> ().SetBool ("IsShout", false);
+				GetComponent<Animator> ().SetBool ("IsTired", false);
+				GetComponent<Animator> ().SetBool ("IsDeath", false);
+			}
+		}
+	}
+	float calculateDistance(){
+		float distance = 0f;
+		if (GameObject.FindGameObjectWithTag ("Player") != null) {
+			distance = Vector3.Distance (GameObject.FindGameObjectWithTag ("Player").transform.position, transform.position);
+		}
+		return distance;
+	}
+	
+	public GameObject wayPoint;
+	int currentWaypoint;
+	float distance;
+	bool chkAttack;
+	List<Transform> transformArray = new List<Transform>();
+	
+	void CopyTranformsPoints(GameObject obj){
+		
+		Transform[] pathTransforms = obj.GetComponentsInChildren<Transform>();
+		
+		for (int i = 0; i < pathTransforms.Length; i++) {
+			// The parent is skipped because GetComponentsInChildren also returns the object's own
+			// transform.
+			if(pathTransforms[i].transform != wayPoint.transform){
+				transformArray.Add(pathTransforms[i].transform);
+			}
+		}
+	}
+	
+	
+	void MoveJetSki(){
+		Debug.LogError ("I am moving now");
+		Transform transform1 = transformArray [currentWaypoint];
+		
+		Vector3 targetPoint = transform.InverseTransformPoint(new Vector3(transform1.position.x, transform.position.y, transform1.position.z));
+		
+		// Apply a torque in the desired direction.
+		rigidbody.AddRelativeForce( Vector3.forward * 1250);
+		rigidbody.AddTorque(0, (targetPoint.x / targetPoint.magnitude) * 20f, 0, ForceMode.VelocityChange);
+		transform.LookAt(transformArray[currentWaypoint].transform);
+		Quaternion rotation = Quaternion.LookRotation(transformArray[currentWaypoint].transform.position - transform.position);
+		distance = Vector3.Distance(transformArray[currentWaypoint].transform.position, transform.position);
+		
+		// Inside 5 units the next waypoint is taken; after the last one it wraps to 0.
+		if (distance < 5f ) {
+			currentWaypoint++;
+			if (currentWaypoint == transformArray.Count) {
+				currentWaypoint = 0;
+			}
+			
+		}
+		
+	}
+	
+	void OnCollisionEnter(Collision collision) {
+		
+		if (collision.gameObject.tag == "Player") {
+			// Set at once so Update stops moving the civilian and changing its animation.
+			chkAttack = true;
+			if(SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.GAMEPLAY){
+				Resources.UnloadUnusedAssets();
+				GameObject.FindGameObjectWithTag("Player").gameObject.SendMessage("Attack");
+			}
+			
+			if (!GetComponent<Animator> ().GetBool ("IsDeath")) {
+				GetComponent<Animator> ().SetBool ("IsRun", false);
+				GetComponent<Animator> ().SetBool ("IsIdle", false);
+				GetComponent<Animator> ().SetBool ("IsWalk", false);
+				GetComponent<Animator> ().SetBool ("IsShout", false);
+				GetComponent<Animator> ().SetBool ("IsTired", false);
+				GetComponent<Animator> ().SetBool ("IsDeath", true);
+			}
+			
+			// The half second gives the death animation time to start before the blood effects.
+			Invoke ("kill", 0.5f);
+		}
+	}
+	
+	
+	void kill(){
+		Quaternion rotationBlob = Quaternion.Euler(0, 0, 0);
+		//create splash
+		Instantiate (Resources.Load ("Blood Splash"),
+		             new Vector3 (gameObject.transform.position.x,
+		             gameObject.transform.position.y + 0.1f,
+		             gameObject.transform.position.z),
+		             rotationBlob);
+		//create crash
+		Instantiate (Resources.Load ("BloodCrush"),
+		             gameObject.transform.position,
+		             gameObject.transform.rotation);
+		// The body stays 3.5 seconds longer before it is removed.
+		Destroy (gameObject, 3.5f);
+	}
+}
