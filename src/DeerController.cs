@@ -79,7 +79,7 @@ public class DeerController : MonoBehaviour {
 		isForwardRun = false;
 		isReverseRun = false;
 		gameObject.GetComponent<Animator> ().SetBool ("isIdle", false);
-		gameObject.GetComponent<Animator> ().SetBool ("isDead", true);
+		gameObject.GetComponent<Animator> ().SetBool ("isDeath", true);
 		// A zero delay still defers the move to a later frame rather than running it inside this
 		// call.
 		Invoke ("SetDeathPosition", 0f);

@@ -32,6 +32,7 @@ public class LionAttributes : MonoBehaviour {
 		UpDateAttributes ();
 	}
 	void PlayRoar(){
+		lionsArray[UserPrefs.currentVehicle].SendMessage("RoarSound");
 	}
 	// Update is called once per frame
 	void Update () {
