@@ -67,13 +67,7 @@ namespace UnityEngine {
 			Message ("LateUpdate");
 			foreach (KeyValuePair<Object, float> destroy in destroys.Where (d => d.Value <= Time.time + 1e-4f).ToList ()) {
 				destroys.Remove (destroy);
-				GameObject gone = destroy.Key as GameObject;
-				if (gone != null) {
-					gone.Remove ();
-				} else if (destroy.Key is Component) {
-					((Component)destroy.Key).gameObject.components.Remove ((Component)destroy.Key);
-					destroy.Key.destroyed = true;
-				}
+				((GameObject)destroy.Key).Remove ();
 			}
 		}
 

@@ -44,7 +44,7 @@ namespace UnityEngine {
 			return copy;
 		}
 
-		/// <summary>The object goes at the end of the frame, or once the delay has passed.</summary>
+		/// <summary>The game object goes at the end of the frame, or once the delay has passed.</summary>
 		public static void Destroy (Object obj, float t = 0f) {
 			if (obj != null) {
 				Engine.destroys.Add (new KeyValuePair<Object, float> (obj, Time.time + t));
