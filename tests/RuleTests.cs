@@ -105,21 +105,19 @@ public class RuleTests : Play {
 		Store ();
 		Do ("send MenuBlackLion RoarSound");
 		Assert.Equal (Sound.NONE, Manager.GetSoundState ());
-		Do ("send MenuBrownLion RoarSound");
-		Assert.Equal (Sound.APPLAUSEMENU, Manager.GetSoundState ());
-		Manager.ChangeState (Sound.NONE);
-		Do ("wait 3.9", "send MenuBrownLion RoarSound");
-		Assert.Equal (Sound.NONE, Manager.GetSoundState ());
-		Do ("wait 0.1", "send MenuBrownLion RoarSound");
-		Assert.Equal (Sound.APPLAUSEMENU, Manager.GetSoundState ());
-
+		RoarsAgainAfter ("MenuBrownLion", "3.9");
 		Level ();
-		Do ("send Lion RoarSound");
+		RoarsAgainAfter ("Lion", "3.4");
+	}
+
+	/// <summary>A roar, none a little before the reset, then one just after it.</summary>
+	void RoarsAgainAfter (string lion, string silentSeconds) {
+		Do ("send " + lion + " RoarSound");
 		Assert.Equal (Sound.APPLAUSEMENU, Manager.GetSoundState ());
 		Manager.ChangeState (Sound.NONE);
-		Do ("wait 3.4", "send Lion RoarSound");
+		Do ("wait " + silentSeconds, "send " + lion + " RoarSound");
 		Assert.Equal (Sound.NONE, Manager.GetSoundState ());
-		Do ("wait 0.1", "send Lion RoarSound");
+		Do ("wait 0.1", "send " + lion + " RoarSound");
 		Assert.Equal (Sound.APPLAUSEMENU, Manager.GetSoundState ());
 	}
 
