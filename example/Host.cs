@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class Host {
 
-	public const string Lines = "lines: stick X Y | tilt X Y | keys H V | tap | wait SECONDS | send OBJECT MESSAGE";
+	public const string Lines = "lines: stick X Y | tilt X Y | keys H V | tap | wait SECONDS | send OBJECT MESSAGE | timeover | whip on|off";
 
 	static readonly string[] lionFlags = {"IsIdle", "IsWalk", "IsRun", "IsRunFast", "IsWalkBack", "IsAttack", "IsAttackOnPress",
 		"IsLeftTurn", "IsRightTurn", "IsHit", "IsSurprised", "IsDeath", "IsRollingDeath", "IsGameOver"};
@@ -71,6 +71,7 @@ public class Host {
 		}
 		GameObject button = Make ("PurchaseButton", "Untagged", 0, 0, 0, typeof (UIImageButton), typeof (BoxCollider));
 		button.GetComponent<UIImageButton> ().normalSprite = "buy-up";
+		button.GetComponent<BoxCollider> ().enabled = false;
 		Child (button, Make ("PurchaseSprite", "Untagged", 0, 0, 0, typeof (UISprite)));
 		Make ("Store", "Store", 0, 0, 0, typeof (StoreListener)).GetComponent<StoreListener> ().purchaseBtn = button;
 
@@ -117,6 +118,16 @@ public class Host {
 					return "no such object";
 				}
 				target.SendMessage (words [words.Length - 1]);
+				break;
+			// What the HUD's clock and whip control do, which no script here holds.
+			case "timeover":
+				SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.NONE, GameManager.GameState.TIMEOVER);
+				break;
+			case "whip":
+				if (words [1] != "on" && words [1] != "off") {
+					return Lines;
+				}
+				Constants.isWhip = words [1] == "on";
 				break;
 			default:
 				return Lines;

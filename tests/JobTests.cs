@@ -68,8 +68,7 @@ public class JobTests : Play {
 		Do ("keys 0 0", "wait 0.1");
 		Assert.True (Flag ("IsIdle"));
 		Assert.True (Body.isKinematic);
-		Constants.isWhip = true;
-		Do ("keys 0.5 1", "wait 1");
+		Do ("whip on", "keys 0.5 1", "wait 1");
 		Assert.True (Flag ("IsRunFast"));
 		Near (200f, Host.Heading (Lion.transform), 0.5f);
 		Assert.InRange (Vector3.Distance (Lion.transform.position, new Vector3 (0, 0, -0.3f)), 9.8f, 10f);
@@ -175,8 +174,7 @@ public class JobTests : Play {
 	public void TimeOver () {
 		Level ();
 		Do ("stick 0 1", "wait 0.2");
-		State (GameState.TIMEOVER);
-		Do ("wait 0.02");
+		Do ("timeover", "wait 0.02");
 		Assert.True (Flag ("IsGameOver"));
 		Assert.False (Flag ("IsRun"));
 		Assert.False (Find ("Joystick").GetComponent<EasyMobileJoystick> ().enableJoyStick);
@@ -321,8 +319,8 @@ public class JobTests : Play {
 		Assert.Equal ("free", Host.Label ("LionCost"));
 		Assert.True (panel.CheckedBox.activeInHierarchy);
 		Assert.False (panel.EmptyBox.activeInHierarchy);
+		Assert.False (panel.purchaseBtn.GetComponent<BoxCollider> ().enabled);
 		UserPrefs.currentVehicle = 2;
-		panel.purchaseBtn.GetComponent<BoxCollider> ().enabled = false;
 		Do ("wait 0.02");
 		Assert.Equal ("African Lion", Host.Label ("LionName"));
 		Assert.Equal ("500", Host.Label ("LionCost"));
