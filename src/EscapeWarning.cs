@@ -18,8 +18,8 @@ public class EscapeWarning : MonoBehaviour {
 								if (UserPrefs.currentEpisode == 1 && UserPrefs.currentLevel == 1) {
 										DestroyPreviousCallOut ();
 								}
-								Instantiate (Resources.Load ("EscapeWarningCallOut"));
-								Destroy (GameObject.FindGameObjectWithTag ("EscapeWarningCallOut").gameObject, 5f);
+								GameObject callOut = (GameObject)Instantiate (Resources.Load ("EscapeWarningCallOut"));
+								Destroy (callOut, 5f);
 						
 						}
 				}

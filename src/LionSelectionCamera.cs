@@ -28,8 +28,11 @@ public class LionSelectionCamera : MonoBehaviour {
 		
 	}
 	void LateUpdate(){
-		// The tween is restarted from the current table every frame after all Update calls.
-		iTween.MoveTo(gameObject , ht);
+		// The tween starts once for each new table, after all Update calls.
+		if(ht != null){
+			iTween.MoveTo(gameObject , ht);
+			ht = null;
+		}
 	}
 	void MoveBack(){
 		currentPosition--;

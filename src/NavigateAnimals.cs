@@ -98,7 +98,7 @@ public class NavigateAnimals : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision collision) {
 
-				if (collision.gameObject.tag == "Player") {
+				if (collision.gameObject.tag == "Player" && !chkAttack) {
 						// Set at once so Update stops moving the prey and changing its animation.
 						chkAttack = true;
 						Debug.LogError ("Deer Dead now");

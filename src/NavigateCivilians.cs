@@ -95,7 +95,7 @@ public class NavigateCivilians : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision collision) {
 		
-		if (collision.gameObject.tag == "Player") {
+		if (collision.gameObject.tag == "Player" && !chkAttack) {
 			// Set at once so Update stops moving the civilian and changing its animation.
 			chkAttack = true;
 			if(SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.GAMEPLAY){

@@ -257,9 +257,9 @@ public class Wheels4Control : MonoBehaviour {
 					fishBleeed();
 					HudMenuListener healthBar = GameObject.FindGameObjectWithTag("HealthBar").GetComponent<HudMenuListener>();
 					
-					// A bullet or axe hit sets health to 3 while more than one bar remains.
+					// A bullet or axe hit sets health to 3 while more than 3 bars remain.
 					// Otherwise it ends the run.
-					if(healthBar.BarCounter > 1){
+					if(healthBar.BarCounter > 3){
 						healthBar.SetHealthBar(3);
 						bulletHit();
 					}else{
@@ -707,9 +707,9 @@ public class Wheels4Control : MonoBehaviour {
 			}else if(Input.GetAxis("Horizontal") < -0.1 && !gameObject.GetComponent<Animator>().GetBool("IsLeftTurn")){
 				gameObject.GetComponent<Animator>().SetBool("IsLeftTurn",true);
 				Invoke("resetTurn",0.5f);
-				gameObject.transform.Rotate(gameObject.transform.rotation.x,gameObject.transform.rotation.y - 20,gameObject.transform.rotation.z);
+				gameObject.transform.Rotate(0,-20,0);
 			}else if(Input.GetAxis("Horizontal") > 0.1 && !gameObject.GetComponent<Animator>().GetBool("IsRightTurn")){
-				gameObject.transform.Rotate(gameObject.transform.rotation.x,gameObject.transform.rotation.y + 20,gameObject.transform.rotation.z);
+				gameObject.transform.Rotate(0,20,0);
 				gameObject.GetComponent<Animator>().SetBool("IsRightTurn",true);
 				Invoke("resetTurn",0.5f);
 			}
@@ -814,11 +814,11 @@ public class Wheels4Control : MonoBehaviour {
 			}
 		}else if (UserPrefs.accelerometerFactor == 1){
 			if(Input.acceleration.x < -0.1){
-					gameObject.transform.Rotate(gameObject.transform.rotation.x,gameObject.transform.rotation.y - 20,gameObject.transform.rotation.z);
+					gameObject.transform.Rotate(0,-20,0);
 					gameObject.GetComponent<Animator>().SetBool("IsLeftTurn",true);
 					Invoke("resetTurn",0.5f);
 			}else{
-				gameObject.transform.Rotate(gameObject.transform.rotation.x,gameObject.transform.rotation.y + 20,gameObject.transform.rotation.z);
+				gameObject.transform.Rotate(0,20,0);
 				gameObject.GetComponent<Animator>().SetBool("IsRightTurn",true);
 				Invoke("resetTurn",0.5f);
 			}

@@ -148,9 +148,8 @@ public class JobTests : Play {
 		Assert.Equal (3, Health.BarCounter);
 		Assert.True (Flag ("IsHit"));
 		Assert.NotNull (Find ("BloodSplat(Clone)"));
-		Health.SetHealthBar (1);
 		Put ("Bullet", "Bullet");
-		Assert.Equal (1, Health.BarCounter);
+		Assert.Equal (3, Health.BarCounter);
 		Is (GameState.CAMERAROTATION, Sound.VEHICLECRASHSOUND);
 	}
 
@@ -240,7 +239,11 @@ public class JobTests : Play {
 		Assert.Null (Find ("Zebra"));
 		Meet ("Civilian");
 		Assert.True (Flag ("IsDeath", "Civilian"));
-		Do ("wait 4.1");
+		Do ("wait 1.3");
+		Away ();
+		Meet ("Civilian");
+		Assert.False (Flag ("IsAttack"));
+		Do ("wait 2.8");
 		Assert.Null (Find ("Civilian"));
 	}
 
@@ -284,6 +287,12 @@ public class JobTests : Play {
 		Do ("wait 4.9");
 		Assert.NotNull (GameObject.FindGameObjectWithTag ("EscapeWarningCallOut"));
 		Do ("wait 0.1");
+		Assert.Null (GameObject.FindGameObjectWithTag ("EscapeWarningCallOut"));
+		Away ();
+		Meet ("EscapeWarning");
+		Away ();
+		Meet ("EscapeWarning");
+		Do ("wait 5");
 		Assert.Null (GameObject.FindGameObjectWithTag ("EscapeWarningCallOut"));
 	}
 

@@ -78,6 +78,12 @@ public abstract class Play {
 		Do ("wait 0.02");
 	}
 
+	/// <summary>Takes the lion away from all it touches, for a frame.</summary>
+	protected void Away () {
+		Lion.transform.position = new Vector3 (0, 0, -50);
+		Do ("wait 0.02");
+	}
+
 	protected static GameObject Add (string name, string tag, Vector3 at, params Type[] parts) {
 		GameObject made = new GameObject (name);
 		made.tag = tag;

@@ -68,11 +68,6 @@ public class RuleTests : Play {
 		Put ("OilDrum");
 		Assert.Equal (4, Health.BarCounter);
 		Assert.Equal (GameState.CAMERAROTATION, Manager.GetCurrentGameState ());
-		State (GameState.GAMEPLAY);
-		Health.SetHealthBar (2);
-		Put ("Bullet", "Bullet");
-		Assert.Equal (3, Health.BarCounter);
-		Assert.Equal (GameState.GAMEPLAY, Manager.GetCurrentGameState ());
 	}
 
 	[Fact]
