@@ -11,7 +11,7 @@ public class NavigateAnimals : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		chkAttack=false;
-		CopyTranformsPoints (wayPoint);
+		CopyTransformPoints (wayPoint);
 		currentWaypoint = 0;
 	}
 	
@@ -30,7 +30,7 @@ public class NavigateAnimals : MonoBehaviour {
 										GetComponent<Animator> ().SetBool ("IsDeath", false);
 								}
 				
-								MoveJetSki ();
+								MoveToWaypoint ();
 						} else if (!chkAttack) {
 								GetComponent<Animator> ().SetBool ("IsIdle", true);
 								GetComponent<Animator> ().SetBool ("IsRun", false);
@@ -54,7 +54,7 @@ public class NavigateAnimals : MonoBehaviour {
 	float distance;
 	List<Transform> transformArray = new List<Transform>();
 
-	void CopyTranformsPoints(GameObject obj){
+	void CopyTransformPoints(GameObject obj){
 		
 		Transform[] pathTransforms = obj.GetComponentsInChildren<Transform>();
 		
@@ -68,12 +68,12 @@ public class NavigateAnimals : MonoBehaviour {
 	}
 
 
-	 void MoveJetSki(){
+	 void MoveToWaypoint(){
 		Debug.LogError ("I am moving now");
-		Transform transform1 = transformArray [currentWaypoint];
+		Transform target = transformArray [currentWaypoint];
 		
 		// The target keeps this object's height so the steering ignores height differences.
-		Vector3 targetPoint = transform.InverseTransformPoint(new Vector3(transform1.position.x, transform.position.y, transform1.position.z));
+		Vector3 targetPoint = transform.InverseTransformPoint(new Vector3(target.position.x, transform.position.y, target.position.z));
 		
 		// Apply a torque in the desired direction.
 		rigidbody.AddRelativeForce( Vector3.forward * 300);
@@ -81,7 +81,6 @@ public class NavigateAnimals : MonoBehaviour {
 		// 120.
 		rigidbody.AddTorque(0, (targetPoint.x / targetPoint.magnitude) * 120f, 0, ForceMode.VelocityChange);
 		transform.LookAt(transformArray[currentWaypoint].transform);
-		Quaternion rotation = Quaternion.LookRotation(transformArray[currentWaypoint].transform.position - transform.position);
 		distance = Vector3.Distance(transformArray[currentWaypoint].transform.position, transform.position);
 		
 		// Inside 5 units the next waypoint is taken; after the last one it wraps to 0.
