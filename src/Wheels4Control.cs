@@ -16,7 +16,7 @@ public class Wheels4Control : MonoBehaviour {
 	private GameObject emptyBody;
 	private bool isLevelFailOrComplete ;
 	public Transform[] bloodSplatPos ;
-	private GameObject bloodSlats ;
+	private GameObject bloodSplat ;
 	private GameObject bloodCrush ;
 	private int rotationAngle ;
 	private bool isAttacked ;
@@ -62,7 +62,7 @@ public class Wheels4Control : MonoBehaviour {
 		// body over.
 		GetComponent<Rigidbody>().centerOfMass = new Vector3(0, -3, 0);
 		isLevelFinished = false;
-		bloodSlats = (GameObject)Resources.Load("BloodSplat");
+		bloodSplat = (GameObject)Resources.Load("BloodSplat");
 		bloodCrush = (GameObject)Resources.Load("BloodCrush");
 		emptyBody = GameObject.Find("EmptyBody");
 		// Turns the end-camera pivot around to face the character before any rotation starts.
@@ -254,7 +254,7 @@ public class Wheels4Control : MonoBehaviour {
 				}else if(collisionInfo.gameObject.name == "Audi" || collisionInfo.gameObject.name == "MonsterTruck"){
 					SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.VEHICLECOLLISION);
 				}else if(collisionInfo.gameObject.tag == "Bullet" || collisionInfo.gameObject.name ==  "AxeMan"){
-					fishBleeed();
+					bleed();
 					HudMenuListener healthBar = GameObject.FindGameObjectWithTag("HealthBar").GetComponent<HudMenuListener>();
 					
 					// A bullet or axe hit sets health to 3 while more than 3 bars remain.
@@ -446,8 +446,8 @@ public class Wheels4Control : MonoBehaviour {
 						gameObject.GetComponent<Animator>().SetBool ("IsRightTurn",false);
 						gameObject.GetComponent<Animator>().SetBool ("IsWalkBack",false);
 						gameObject.GetComponent<Animator>().SetBool("IsAttackOnPress",false);
-						wolfTransLate();
-						wolfTurn();
+						lionTranslate();
+						lionTurn();
 				}else if(joyStick.position.y >= 0.25 ){
 					
 					gameObject.GetComponent<Rigidbody>().isKinematic = false;
@@ -468,8 +468,8 @@ public class Wheels4Control : MonoBehaviour {
 						gameObject.GetComponent<Animator>().SetBool ("IsRightTurn",false);
 						gameObject.GetComponent<Animator>().SetBool("IsAttackOnPress",false);
 						isPreviousStateRun = true;
-						wolfTransLate();
-						wolfTurn();
+						lionTranslate();
+						lionTurn();
 					
 				}else if(joyStick.position.y < 0 && joyStick.position.y > -0.1){
 					gameObject.GetComponent<Rigidbody>().isKinematic = true;
@@ -502,8 +502,8 @@ public class Wheels4Control : MonoBehaviour {
 						gameObject.GetComponent<Animator>().SetBool ("IsRightTurn",false);
 						gameObject.GetComponent<Animator>().SetBool ("IsWalk",false);
 						gameObject.GetComponent<Animator>().SetBool("IsAttackOnPress",false);
-						wolfTransLate();
-						wolfTurn();
+						lionTranslate();
+						lionTurn();
 					
 				}else if(joyStick.position.y < -0.25 ){
 					gameObject.GetComponent<Rigidbody>().isKinematic = false;
@@ -523,8 +523,8 @@ public class Wheels4Control : MonoBehaviour {
 						gameObject.GetComponent<Animator>().SetBool ("IsRightTurn",false);
 						gameObject.GetComponent<Animator>().SetBool("IsAttackOnPress",false);
 						isPreviousStateRun = true;
-						wolfTransLate();
-						wolfTurn();
+						lionTranslate();
+						lionTurn();
 					
 				}
 				
@@ -574,8 +574,8 @@ public class Wheels4Control : MonoBehaviour {
 						gameObject.GetComponent<Animator>().SetBool ("IsRightTurn",false);
 						gameObject.GetComponent<Animator>().SetBool("IsAttackOnPress",false);
 						gameObject.GetComponent<Animator>().SetBool ("IsWalkBack",false);
-						wolfTransLate();
-						wolfTurn();
+						lionTranslate();
+						lionTurn();
 					}else if(calculatedSpeed > 0.2){
 							gameObject.GetComponent<Rigidbody>().isKinematic = false;
 
@@ -592,8 +592,8 @@ public class Wheels4Control : MonoBehaviour {
 							gameObject.GetComponent<Animator>().SetBool ("IsAttackOnPress",false);
 							gameObject.GetComponent<Animator>().SetBool ("IsWalkBack",false);
 							isPreviousStateRun = true;
-							wolfTransLate();
-							wolfTurn();
+							lionTranslate();
+							lionTurn();
 					}else if(calculatedSpeed < -0.02){
 							if(!gameObject.GetComponent<Animator>().GetBool("IsWalkBack")){
 								gameObject.GetComponent<Animator>().SetBool("IsWalkBack",true);
@@ -607,8 +607,8 @@ public class Wheels4Control : MonoBehaviour {
 							gameObject.GetComponent<Animator>().SetBool ("IsLeftTurn",false);
 							gameObject.GetComponent<Animator>().SetBool ("IsRightTurn",false);
 							gameObject.GetComponent<Animator>().SetBool("IsAttackOnPress",false);
-							wolfTransLate();
-							wolfTurn();
+							lionTranslate();
+							lionTurn();
 					}
 		}
 		} else if(!isAttacked){
@@ -627,7 +627,7 @@ public class Wheels4Control : MonoBehaviour {
 				gameObject.GetComponent<Animator>().SetBool ("IsRightTurn",false);
 				gameObject.GetComponent<Animator>().SetBool ("IsWalkBack",false);
 				gameObject.GetComponent<Animator>().SetBool ("IsAttackOnPress",false);
-				wolfTransLate();
+				lionTranslate();
 			}else if(Input.GetAxis("Vertical") > 0.1f && !Constants.isWhip){
 				gameObject.GetComponent<Rigidbody>().isKinematic = false;
 
@@ -644,7 +644,7 @@ public class Wheels4Control : MonoBehaviour {
 				gameObject.GetComponent<Animator>().SetBool ("IsWalkBack",false);
 				gameObject.GetComponent<Animator>().SetBool ("IsAttackOnPress",false);
 				isPreviousStateRun = true;
-				wolfTransLate();
+				lionTranslate();
 			}else if(Input.GetAxis("Vertical") < -0.1f && !Constants.isWhip){
 				gameObject.GetComponent<Rigidbody>().isKinematic = false;
 
@@ -662,7 +662,7 @@ public class Wheels4Control : MonoBehaviour {
 				gameObject.GetComponent<Animator>().SetBool ("IsRunFast",false);
 				gameObject.GetComponent<Animator>().SetBool ("IsAttackOnPress",false);
 				isPreviousStateRun = true;
-				wolfTransLate();
+				lionTranslate();
 			}else if(!Constants.isWhip){
 				gameObject.GetComponent<Rigidbody>().isKinematic = true;
 
@@ -694,7 +694,7 @@ public class Wheels4Control : MonoBehaviour {
 				gameObject.GetComponent<Animator>().SetBool ("IsDeath",false);
 				gameObject.GetComponent<Animator>().SetBool ("IsRollingDeath",false);
 				gameObject.GetComponent<Animator>().SetBool ("IsAttackOnPress",false);
-				wolfTransLate();
+				lionTranslate();
 			}
 
 			if(Input.GetAxis("Vertical") > 0.001f){
@@ -729,7 +729,7 @@ public class Wheels4Control : MonoBehaviour {
 		gameObject.GetComponent<Animator> ().SetBool ("IsRun", false);
 	}
 
-	private void wolfTransLate(){
+	private void lionTranslate(){
 
 				if(Application.platform == RuntimePlatform.Android || Application.platform ==  RuntimePlatform.IPhonePlayer
 				|| Application.platform ==  RuntimePlatform.WindowsEditor || Application.platform ==  RuntimePlatform.OSXEditor){	
@@ -749,12 +749,12 @@ public class Wheels4Control : MonoBehaviour {
 					}else if(calculatedSpeed > 0.12){
 							// Forward speed grows with tilt. For example, a tilt of 0.3 past the
 							// reference moves 0.3 * walkSpeed * 2 units per second.
-							Vector3 deltaPosition = new Vector3(0, 0, (Input.acceleration.y - refVal) * 1 * Constants.walkSpeed * 2f * Time.deltaTime);
+							Vector3 deltaPosition = new Vector3(0, 0, (Input.acceleration.y - refVal) * Constants.walkSpeed * 2f * Time.deltaTime);
 							transform.Translate(deltaPosition);
 					}else if(calculatedSpeed < -0.02){
 						// calculatedSpeed is negative here, so the step is backward. For example,
 						// -0.1 moves 0.7 units per second.
-						Vector3 deltaPosition = new Vector3(0, 0, calculatedSpeed * 1 * (7f) * 1 * Time.deltaTime);
+						Vector3 deltaPosition = new Vector3(0, 0, calculatedSpeed * 7f * Time.deltaTime);
 						transform.Translate(deltaPosition);
 					}
 						
@@ -775,7 +775,7 @@ public class Wheels4Control : MonoBehaviour {
 				}
 	}
 
-	private void wolfTurn(){
+	private void lionTurn(){
 			if(UserPrefs.accelerometerFactor == 2 ){
 				if(joyStick.position.x > 0.06f ){
 					// Yaw rate is stick x * 50 deg/s, so 0.5 turns 25 deg/s. The dead zone is
@@ -979,7 +979,6 @@ public class Wheels4Control : MonoBehaviour {
 	
 	private void Jump()
 	{
-		Vector3 force  = Vector3.zero;
 		jumpState = true;
 		setGravity();
 	 	if(SingeltonBase<GameManager>.Instance.GetSoundState() != GameManager.SoundState.NONE)
@@ -990,8 +989,7 @@ public class Wheels4Control : MonoBehaviour {
 	
 	private void ApplyForce()
 	{
-		Vector3 force  = Vector3.zero;
-		force = new Vector3 (0f,10.75f,5.5f);
+		Vector3 force = new Vector3 (0f,10.75f,5.5f);
 		// This gives an instant velocity of 10.75 up and 5.5 forward, and sets a large downward
 		// constant force to pull the body back.
 		gameObject.GetComponent<Rigidbody>().AddRelativeForce(force, ForceMode.VelocityChange);
@@ -1000,11 +998,11 @@ public class Wheels4Control : MonoBehaviour {
 		gameObject.GetComponent<ConstantForce>().force = new Vector3(0, -100000f, 0);
 	}
 	
-	private void fishBleeed()
+	private void bleed()
 	{
     	// Random.Range with int arguments excludes the upper bound, so this picks index 0, 1 or 2.
     	// bloodSplatPos needs at least 3 entries.
-    	GameObject eatingFish  = (GameObject)Instantiate(bloodSlats,bloodSplatPos[Random.Range(0,3)].position,Quaternion.identity);
+    	Instantiate(bloodSplat,bloodSplatPos[Random.Range(0,3)].position,Quaternion.identity);
 	}
 	
 	private void JumpWaterSplashBleeed()
