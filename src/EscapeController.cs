@@ -31,18 +31,18 @@ public class EscapeController : MonoBehaviour {
 		GameObject[] prey = GameObject.FindGameObjectsWithTag("eat");
 		
 		float nearestValue = Vector3.Distance (prey [0].transform.position, GameObject.FindGameObjectWithTag ("Player").transform.position);
-		float chkNearestValue;
-		int tempIndex = 0;
+		float checkValue;
+		int nearestIndex = 0;
 		
 		
 		for (int i=1; i<prey.Length; i++) {
-			chkNearestValue = Vector3.Distance(prey[i].transform.position, GameObject.FindGameObjectWithTag("Player").transform.position);
+			checkValue = Vector3.Distance(prey[i].transform.position, GameObject.FindGameObjectWithTag("Player").transform.position);
 			
-			if(chkNearestValue < nearestValue){
-				nearestValue = chkNearestValue;
-				tempIndex = i;
+			if(checkValue < nearestValue){
+				nearestValue = checkValue;
+				nearestIndex = i;
 			}
 		}
-		return prey[tempIndex];
+		return prey[nearestIndex];
 	}
 }

@@ -19,13 +19,13 @@ public class LionAttributes : MonoBehaviour {
 	public GameObject CheckedBox;
 
 	GameObject[] lionsArray ;
-	string byeButton;
+	string buyButtonSprite;
 	// Use this for initialization
 	void Start () {
 		lionName = new string[3] {"Asiatic Lion", "White Lion", "African Lion"};
 		lionSpeed = new string[3] {"50Km/h" , "65km/h", "55km/h"};
 		lionCost = new string[3] {"Free" , "300", "500"};
-		byeButton = purchaseBtn.GetComponent<UIImageButton> ().normalSprite;
+		buyButtonSprite = purchaseBtn.GetComponent<UIImageButton> ().normalSprite;
 		lionsArray = new GameObject[3] {GameObject.Find("MenuBrownLion").gameObject,
 		GameObject.Find("MenuBlackLion").gameObject,
 		GameObject.Find("MenuWhiteLion").gameObject};

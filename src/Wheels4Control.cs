@@ -309,8 +309,8 @@ public class Wheels4Control : MonoBehaviour {
 	private void OnGUI() {
 	}
 
-	private void playSound(GameObject collider){
-		switch (collider.name)
+	private void playSound(GameObject hitObject){
+		switch (hitObject.name)
 		{
 			case "Tree":
 				SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.TREEFALLINGSOUND);
